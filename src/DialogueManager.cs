@@ -93,6 +93,9 @@ public class DialogueManager : MonoBehaviour
             // The check reads the name last stored by the infiltration script, which stays "Roko"
             // once set, so every later dialogue end reloads this scene too.
             SceneManager.LoadScene("BrasDeFer");
+            // The name last stored by the town player (such as "Inconnu") must not start its own
+            // ending on top of the bout.
+            return;
         }
         if (deplacement.nomPersonnageSecondaire == "Quête1")
         {
