@@ -107,12 +107,9 @@ public static class Host
         for (int i = 0; i < n; i++) Engine.Frame();
     }
 
-    /// <summary>An object of the loaded scenes by name, the last made active one first.</summary>
-    public static GameObject Find(string name)
-    {
-        var all = Engine.Objects.Where(g => g.name == name).ToList();
-        return all.LastOrDefault(g => g.activeInHierarchy) ?? all.LastOrDefault() ?? throw new ArgumentException("no object named " + name);
-    }
+    /// <summary>The object of that name made last in the loaded scenes.</summary>
+    public static GameObject Find(string name) =>
+        Engine.Objects.LastOrDefault(g => g.name == name) ?? throw new ArgumentException("no object named " + name);
 
     static GameObject Owner(Object o) => o as GameObject ?? ((Component)o).gameObject;
 
