@@ -44,23 +44,26 @@ namespace UnityEngine
         public static void Frame()
         {
             var scripts = Objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
-            foreach (var s in scripts.Where(s => !s.awoken && s.gameObject.activeInHierarchy).ToList())
-            {
-                s.awoken = true;
-                Call(s, "Awake");
-            }
+            foreach (var s in scripts)
+                if (!s.awoken && s.gameObject.activeInHierarchy)
+                {
+                    s.awoken = true;
+                    Call(s, "Awake");
+                }
             foreach (var s in scripts)
                 if (!s.started && s.isActiveAndEnabled)
                 {
                     s.started = true;
                     Call(s, "Start");
                 }
-            foreach (var method in new[] { "FixedUpdate", "Update" })
+            void Each(string method)
             {
                 foreach (var s in scripts)
                     if (s.started && s.isActiveAndEnabled) Call(s, method);
-                if (method == "FixedUpdate") TellNow();
             }
+            Each("FixedUpdate");
+            TellNow();
+            Each("Update");
             RunTimers();
             foreach (var g in doomed.ToList()) Kill(g);
             doomed.Clear();

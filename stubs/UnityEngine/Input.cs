@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, A, D, E, S, W, Space, LeftShift, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { A, D, E, S, W, Space, LeftShift, UpArrow, DownArrow, LeftArrow, RightArrow }
 
     public static class Input
     {
