@@ -67,6 +67,7 @@ namespace UnityEngine
             RunTimers();
             foreach (var g in doomed.ToList()) Kill(g);
             doomed.Clear();
+            Physics2D.Prune();
             SceneManager.Carry();
             frameCount++;
             Input.NextFrame();
@@ -136,6 +137,7 @@ namespace UnityEngine
             foreach (var s in target.GetComponents<MonoBehaviour>()) Call(s, message, arg);
         }
 
+        /// <summary>Marks the object and its children destroyed; the caller then ends their contacts.</summary>
         internal static void Kill(GameObject g)
         {
             foreach (var child in g.transform.children.ToList()) Kill(child.gameObject);
@@ -143,7 +145,6 @@ namespace UnityEngine
             g.destroyed = true;
             foreach (var c in g.components) c.destroyed = true;
             objects.Remove(g);
-            Physics2D.Prune();
         }
     }
 
@@ -221,6 +222,7 @@ namespace UnityEngine.SceneManagement
         static void Drop(Scene s)
         {
             foreach (var g in Engine.objects.Where(g => g.scene == s).ToList()) Engine.Kill(g);
+            Physics2D.Prune();
             loaded.Remove(s);
             Engine.Log("scene unloaded: " + s.name);
         }
