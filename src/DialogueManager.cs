@@ -90,12 +90,13 @@ public class DialogueManager : MonoBehaviour
 
         if (deplacementCape.nomInterlocuteur == "Roko")
         {
-            // The check reads the name last stored by the infiltration script, which stays "Roko"
-            // once set, so every later dialogue end reloads this scene too.
+            // The check reads the name last stored by the infiltration script; it and the first
+            // game's other statics are cleared so this ending does not fire again in a new game.
+            deplacementCape.nomInterlocuteur = string.Empty;
+            deplacementCape.personnageFige = false;
+            deplacement.nomPersonnageSecondaire = string.Empty;
+            deplacement.visiteRefuge = false;
             SceneManager.LoadScene("BrasDeFer");
-            // The name last stored by the town player (such as "Inconnu") must not start its own
-            // ending on top of the bout.
-            return;
         }
         if (deplacement.nomPersonnageSecondaire == "Quête1")
         {

@@ -109,4 +109,15 @@ public class InfiltrationTests : Game
         Assert.Equal(10090, At("ProtagCape").x);
         Assert.Contains("scene loaded: BrasDeFer", Play(Times(12, "key e")));
     }
+
+    [Fact]
+    public void ANewGameAfterTheBoutStartsAfresh()
+    {
+        Play("load infiltration", "touch ProtagCape Roko", "key e", "frames 30", Times(12, "key e"));
+        Play("click retourAccueil LoadAccueil", "type nomJoueurText Alex", "click infosJoueur NomJoueur",
+            "click GestionnaireScene commencerNouvellePartie", "touch deplacement_perso_10 SceneIntro1", "frames 40");
+        var said = Play("key e");
+        Assert.Contains("deplacement_perso_10 Intro1Bool: True", said);
+        Assert.DoesNotContain("scene loaded", said);
+    }
 }
