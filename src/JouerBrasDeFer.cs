@@ -58,19 +58,11 @@ public class JouerBrasDeFer : MonoBehaviour
  
 
     void Update() {
-
-
-    }
-
-    /// <summary>
-    /// Runs at the fixed timestep, so drain per second depends on it; GetKeyDown polled here can
-    /// miss or repeat presses between frames.
-    /// </summary>
-    private void FixedUpdate()
-    {
+        // Key presses are read once a frame here; GetKeyDown polled from FixedUpdate could miss or
+        // repeat them between physics steps.
         if (!partieCommencer)
         {
-            // Index 0 text is rewritten every step until E is pressed.
+            // Index 0 text is rewritten every frame until E is pressed.
             if (indexDialogue == 0)
             {
                 dialogue.text = "Tu n'as aucune chance! Soit réaliste, les chiens sont beacoup plus forts que les êtres humains.";
@@ -105,6 +97,38 @@ public class JouerBrasDeFer : MonoBehaviour
                 }
             }
         }
+
+        if (partieCommencer && !finJeu)
+        {
+            // Each index maps to one key; a press of any other key adds nothing.
+            if (gererLesTouches.idexToucheRandom == 0 && Input.GetKeyDown("e"))
+            {
+                jauge.fillAmount += 0.03f;
+            }
+            if (gererLesTouches.idexToucheRandom == 1 && Input.GetKeyDown("a"))
+            {
+                jauge.fillAmount += 0.03f;
+            }
+            if (gererLesTouches.idexToucheRandom == 2 && Input.GetKeyDown("w"))
+            {
+                jauge.fillAmount += 0.03f;
+            }
+            if (gererLesTouches.idexToucheRandom == 3 && Input.GetKeyDown("1"))
+            {
+                jauge.fillAmount += 0.03f;
+            }
+            if (gererLesTouches.idexToucheRandom == 4 && Input.GetKeyDown("5"))
+            {
+                jauge.fillAmount += 0.03f;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Runs at the fixed timestep, so drain per second depends on it; the keys are read in Update.
+    /// </summary>
+    private void FixedUpdate()
+    {
         
 
         if (partieCommencer && !finJeu)
@@ -173,27 +197,6 @@ public class JouerBrasDeFer : MonoBehaviour
                 dialogue.text = "NONNNNNNNN! Tu m'a vaincu, à ma grande surprise...";
                 choixDepart.SetActive(false);
                 choixVictoire.SetActive(true);
-            }
-            // Each index maps to one key; a press of any other key adds nothing.
-            if (gererLesTouches.idexToucheRandom == 0 && Input.GetKeyDown("e"))
-            {
-                jauge.fillAmount += 0.03f;
-            }
-            if (gererLesTouches.idexToucheRandom == 1 && Input.GetKeyDown("a"))
-            {
-                jauge.fillAmount += 0.03f;
-            }
-            if (gererLesTouches.idexToucheRandom == 2 && Input.GetKeyDown("w"))
-            {
-                jauge.fillAmount += 0.03f;
-            }
-            if (gererLesTouches.idexToucheRandom == 3 && Input.GetKeyDown("1"))
-            {
-                jauge.fillAmount += 0.03f;
-            }
-            if (gererLesTouches.idexToucheRandom == 4 && Input.GetKeyDown("5"))
-            {
-                jauge.fillAmount += 0.03f;
             }
 
         }

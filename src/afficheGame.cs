@@ -19,7 +19,7 @@ public class afficheGame : MonoBehaviour
     private bool texteRecherche;
     public GameObject boutonFermer;
 
-    void FixedUpdate()
+    void Update()
     {
         // Intro dialogue runs until the player has pressed E twice; until then every tool button
         // below is ignored.
@@ -30,8 +30,7 @@ public class afficheGame : MonoBehaviour
                 dialogue.text = "Tu doit te créer une affiche pour signaler la disparition de ton chien.";
             }
 
-            // GetKeyDown is only true for the frame of the press, so polling it from FixedUpdate
-            // can miss or repeat presses depending on how many physics steps fall in that frame.
+            // GetKeyDown is only true for the frame of the press, so it is polled once a frame.
             if (Input.GetKeyDown("e"))
             {
                 indexDialogue++;
