@@ -14,6 +14,7 @@ public class deplacementEnnemi3 : MonoBehaviour
 
     float vitesseAnim;
     float vitesseTransform;
+    bool accelerationEnCours;
 
     Animator ennemiAnim;
 
@@ -35,13 +36,10 @@ public class deplacementEnnemi3 : MonoBehaviour
         Vector3 mouvement = new Vector3(1, 0f, 0);
         transform.position += mouvement * vitesseTransform * Time.deltaTime;
         float difference = transform.position.x - cibleJoueur.transform.position.x;
-        // Runs every frame while the player is within 6 units, so each frame starts another
-        // coroutine and adds 0.2 more speed; StopCoroutine with a new enumerator does not stop the
-        // one just started.
-        if (difference <= 6)
+        // While the player is within 6 units, one acceleration of 0.2 runs at a time, for 2 s.
+        if (difference <= 6 && !accelerationEnCours)
         {
             StartCoroutine(Acceleration(2f));
-            StopCoroutine(Acceleration(2f));
         }
         // estToucher set to true, as the player's script does on reaching the finish, blocks the
         // loss.
@@ -62,10 +60,13 @@ public class deplacementEnnemi3 : MonoBehaviour
 
     IEnumerator Acceleration(float nbSec)
     {
+        accelerationEnCours = true;
         vitesseTransform += 0.2f;
         vitesseAnim += 0.2f;
         yield return new WaitForSeconds(nbSec);
-        // Only the movement speed goes back to 4; the animation speed keeps every increase.
+        // Both speeds go back to their values from Start.
         vitesseTransform = 4f;
+        vitesseAnim = 2f;
+        accelerationEnCours = false;
     }
 }

@@ -81,6 +81,16 @@ public class ChaseTests : Game
     }
 
     [Fact]
+    public void AClosePlayerSpeedsTheRunnerUpOnceForTwoSeconds()
+    {
+        StartChase();
+        Obj("JoueurPoursuite").transform.position = new Vector3(5, -2735);
+        var start = At("ennemi").x;
+        Play("frames 100");
+        Assert.Equal(0.08f + 99 * 4.2f * 0.02f, At("ennemi").x - start, 3);
+    }
+
+    [Fact]
     public void TheJumpOnlyLeavesTheFloor()
     {
         StartChase();
