@@ -29,8 +29,12 @@ public class ennemi : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The patrol step runs every frame; after detection bouge is zero, so only the chase moves
-        // the guard.
+        // The patrol step runs every frame; once any guard has detected the player bouge is zero,
+        // so only the chase moves the guard.
+        if (detected)
+        {
+            bouge = new Vector3(0, 0, 0);
+        }
         transform.position = bouge * vitesse * Time.deltaTime + transform.position;
 
         // Within 0.6 units the guard stops closing in, which keeps it from jittering on top of the

@@ -79,8 +79,11 @@ public class InfiltrationTests : Game
     [Fact]
     public void ASeenPlayerIsCaughtAndTheLevelRestarts()
     {
-        Play("load infiltration", "touch ProtagCape vueEnnemi1", "frames 20");
+        Play("load infiltration");
+        var other = At("Ennemi2");
+        Play("touch ProtagCape vueEnnemi1", "frames 20");
         Assert.True(Active("boutonRecommencer") && Active("sonDetecter"));
+        Assert.Equal(21 * 3 * 0.02f, (At("Ennemi2") - other).magnitude, 2);
         Assert.True((bool)Get<Animator>("ProtagCape").values["detect"]);
         var far = (At("ProtagCape") - At("Ennemi1")).magnitude;
         Play("frames 20", "hold d 20");
