@@ -264,6 +264,11 @@ public class deplacement : MonoBehaviour
     {
     }
 
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+    }
+
    
 
     void OnTriggerEnter2D(Collider2D infosCollision)
@@ -524,8 +529,7 @@ public class deplacement : MonoBehaviour
     }
 
     /// <summary>
-    /// Subscribed in Start and never unsubscribed, so the handler stays registered even if this
-    /// object is destroyed.
+    /// Subscribed in Start and unsubscribed in OnDestroy, so a destroyed town no longer hears loads.
     /// </summary>
     void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {

@@ -28,6 +28,7 @@ public class InfiltrationTests : Game
         said = Play("touch Joueur débutQuête6");
         Assert.Contains("scene unloaded: ScenePrincipale", said);
         Assert.Contains("scene loaded: infiltration", said);
+        Assert.False(deplacement.personnageImmobile);
     }
 
     [Fact]

@@ -137,13 +137,17 @@ namespace UnityEngine
             foreach (var s in target.GetComponents<MonoBehaviour>()) Call(s, message, arg);
         }
 
-        /// <summary>Marks the object and its children destroyed; the caller then ends their contacts.</summary>
+        /// <summary>Marks the object and its children destroyed, calling their scripts' OnDestroy; the caller then ends their contacts.</summary>
         internal static void Kill(GameObject g)
         {
             foreach (var child in g.transform.children.ToList()) Kill(child.gameObject);
             g.transform.parent?.children.Remove(g.transform);
             g.destroyed = true;
-            foreach (var c in g.components) c.destroyed = true;
+            foreach (var c in g.components)
+            {
+                if (c is MonoBehaviour m && m.awoken) Call(m, "OnDestroy");
+                c.destroyed = true;
+            }
             objects.Remove(g);
         }
     }
