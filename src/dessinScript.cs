@@ -34,8 +34,8 @@ public class dessinScript : MonoBehaviour
                 Vector2 cursorPos = Camera.main.ScreenToWorldPoint(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
                 // One object per frame; the points are never destroyed here, so they pile up while
                 // drawing.
-                Transform goj = Instantiate(pointBase, cursorPos, pointBase.rotation);
-                goj.gameObject.SetActive(true);
+                Transform point = Instantiate(pointBase, cursorPos, pointBase.rotation);
+                point.gameObject.SetActive(true);
             }
         }
     }
