@@ -10,7 +10,7 @@ public class erase : MonoBehaviour
     afficheGame AfficheGame;
 
     public Texture2D efface;
-    CursorMode cursorMode = new CursorMode();
+    CursorMode cursorMode = CursorMode.Auto;
     Vector2 hotspot = new Vector2();
 
     // Start is called before the first frame update
