@@ -28,8 +28,8 @@ public class gererLesTouches : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts another InvokeRepeating of GenererTouche with a random 2–5 s period, so
-    /// these schedules pile up over time.
+    /// Called once, as a repeat rate of 0 calls only once; it starts GenererTouche repeating with a
+    /// random 2–5 s period.
     /// </summary>
     private void GenererDelaisRandom()
     {
