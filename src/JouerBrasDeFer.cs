@@ -101,23 +101,23 @@ public class JouerBrasDeFer : MonoBehaviour
         if (partieCommencer && !finJeu)
         {
             // Each index maps to one key; a press of any other key adds nothing.
-            if (gererLesTouches.idexToucheRandom == 0 && Input.GetKeyDown("e"))
+            if (gererLesTouches.indexToucheRandom == 0 && Input.GetKeyDown("e"))
             {
                 jauge.fillAmount += 0.03f;
             }
-            if (gererLesTouches.idexToucheRandom == 1 && Input.GetKeyDown("a"))
+            if (gererLesTouches.indexToucheRandom == 1 && Input.GetKeyDown("a"))
             {
                 jauge.fillAmount += 0.03f;
             }
-            if (gererLesTouches.idexToucheRandom == 2 && Input.GetKeyDown("w"))
+            if (gererLesTouches.indexToucheRandom == 2 && Input.GetKeyDown("w"))
             {
                 jauge.fillAmount += 0.03f;
             }
-            if (gererLesTouches.idexToucheRandom == 3 && Input.GetKeyDown("1"))
+            if (gererLesTouches.indexToucheRandom == 3 && Input.GetKeyDown("1"))
             {
                 jauge.fillAmount += 0.03f;
             }
-            if (gererLesTouches.idexToucheRandom == 4 && Input.GetKeyDown("5"))
+            if (gererLesTouches.indexToucheRandom == 4 && Input.GetKeyDown("5"))
             {
                 jauge.fillAmount += 0.03f;
             }

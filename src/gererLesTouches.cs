@@ -8,7 +8,7 @@ public class gererLesTouches : MonoBehaviour
     public GameObject toucheE;
     public GameObject toucheW;
 
-    public static int idexToucheRandom;
+    public static int indexToucheRandom;
     private float delaisRandom;
 
     // Start is called before the first frame update
@@ -41,30 +41,30 @@ public class gererLesTouches : MonoBehaviour
     {
         // The upper bound is exclusive, so the values run 0–4, one per key. The static index lets
         // the mini-game check which key is expected.
-        idexToucheRandom = Random.Range(0, 5);
+        indexToucheRandom = Random.Range(0, 5);
 
-        if (idexToucheRandom == 0)
+        if (indexToucheRandom == 0)
         {
             // Clearing all keys first leaves exactly one prompt visible.
             EnleverLesTouche();
             toucheE.SetActive(true);
         }
-        else if (idexToucheRandom == 1)
+        else if (indexToucheRandom == 1)
         {
             EnleverLesTouche();
             toucheA.SetActive(true);
         }
-        else if (idexToucheRandom == 2)
+        else if (indexToucheRandom == 2)
         {
             EnleverLesTouche();
             toucheW.SetActive(true);
         }
-        else if (idexToucheRandom == 3)
+        else if (indexToucheRandom == 3)
         {
             EnleverLesTouche();
             touche1.SetActive(true);
         }
-        else if (idexToucheRandom == 4)
+        else if (indexToucheRandom == 4)
         {
             EnleverLesTouche();
             touche5.SetActive(true);

@@ -17,7 +17,7 @@ public class BrasDeFerTests : Game
         Assert.True(Active("choixReponses"));
     }
 
-    static string ShownKey() => new[] { "e", "a", "w", "1", "5" }[gererLesTouches.idexToucheRandom];
+    static string ShownKey() => new[] { "e", "a", "w", "1", "5" }[gererLesTouches.indexToucheRandom];
     static float Gauge => Get<Image>("jauge").fillAmount;
 
     [Fact]
@@ -83,7 +83,7 @@ public class BrasDeFerTests : Game
         {
             var shown = new[] { keys.toucheE, keys.toucheA, keys.toucheW, keys.touche1, keys.touche5 };
             Assert.Single(shown, k => k.activeSelf);
-            if (gererLesTouches.idexToucheRandom != last) { changes++; last = gererLesTouches.idexToucheRandom; }
+            if (gererLesTouches.indexToucheRandom != last) { changes++; last = gererLesTouches.indexToucheRandom; }
         }
         Assert.InRange(changes, 2, 400 / 100 + 1);
     }
